@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ChangeBall : MonoBehaviour
+{
+    void OnMouseDown()
+    {
+        GameplayControl.instance.ChangeBallClick();
+    }
+}

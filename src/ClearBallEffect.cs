@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ClearBallEffect : MonoBehaviour
+{
+	public void Clear()
+	{
+		Destroy(gameObject);
+	}
+}
