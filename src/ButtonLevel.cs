@@ -110,12 +110,12 @@ public class ButtonLevel : MonoBehaviour
 
     public void OnClick()
     {
-        if (!SelectLevelControl.instance.selectLevelPopup.activeInHierarchy && level <= GameManager.dataSave.levelMax)
+        if (!SelectLevelControler.instance.selectLevelPopup.activeInHierarchy && level <= GameManager.dataSave.levelMax)
         {
             GameManager.dataSave.lastLevel = level;
-            SelectLevelControl.instance.avata.transform.position = this.transform.position;
-            SelectLevelControl.instance.selectLevelPopupScript.level = level;
-            SelectLevelControl.instance.selectLevelPopup.SetActive(true);
+            SelectLevelControler.instance.avata.transform.position = this.transform.position;
+            SelectLevelControler.instance.selectLevelPopupScript.level = level;
+            SelectLevelControler.instance.selectLevelPopup.SetActive(true);
 
             GameManager.SaveData();
         }

@@ -18,8 +18,8 @@ public class GameManager : MonoBehaviour
     public static DataSaveModule dataSave;
 
     //Link dowload game
-    public static string RateLinkAndroid;
-    public static string RateLinkIos;
+    public static string RateLinkAndroid = "https://play.google.com/store/apps/details?id=" + Application.identifier;
+    public static string RateLinkIos = "https://itunes.apple.com/us/app/panda-bubble-pop-bubble-shooter-free-games/id1217717016?ls=1&mt=8";
 
     public static System.Collections.Generic.Dictionary<int, LevelDataModule> dataDic;
     public static int gameTimer;

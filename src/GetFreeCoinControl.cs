@@ -1,4 +1,3 @@
-using GG;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
@@ -76,11 +75,11 @@ public class GetFreeCoinControl : MonoBehaviour
             {
                 if (Application.platform == RuntimePlatform.Android)
                 {
-                    Application.OpenURL("https://play.google.com/store/apps/details?id=" + Application.identifier);
+                    Application.OpenURL(GameManager.RateLinkAndroid);
                 }
                 else if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.WindowsPlayer)
                 {
-                    Application.OpenURL("https://itunes.apple.com/us/app/panda-bubble-pop-bubble-shooter-free-games/id1217717016?ls=1&mt=8");
+                    Application.OpenURL(GameManager.RateLinkIos);
                 }
 
                 GameManager.dataSave.listPakagesInstalled.Add(Application.identifier);

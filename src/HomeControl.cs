@@ -19,6 +19,8 @@ public class HomeControl : MonoBehaviour {
 		}
 
 		SUGame.Get<SUAnalytics>().LogScreen("Homescene"); 
+		bSound.image.sprite = SoundManager.instance.GetSoundStatus();
+		bMusic.image.sprite = SoundManager.instance.GetMusicStatus();
 		
 
 		if (!SUGame.Get<SUCrossPromotion>().gameObject.activeInHierarchy) {
@@ -63,10 +65,11 @@ public class HomeControl : MonoBehaviour {
 	}
 
 	public void bSoundClick(Button bt) {
+		bt.image.sprite = SoundManager.instance.ChangeSoundStatus();
 	}
 
 	public void bMusicClick(Button bt) {
-		
+		bt.image.sprite = SoundManager.instance.ChangeMusicStatus();
 	}
 
 	public void bLeaderboardClick() {

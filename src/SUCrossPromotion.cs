@@ -61,7 +61,8 @@ public class SUCrossPromotion : BaseSUUnit
 	public int iOS_id;
 	public int id{get{ return android_id; }}
 
-	static string crossPromotionURL = "http://203.0.113.10/product/index.php/Global_advertise/get_android_ad";
+	[SerializeField]
+	private string crossPromotionURL = "http://203.0.113.10/product/index.php/Global_advertise/get_android_ad";
 
 	[SerializeField]
 	private GameObject adObj;

@@ -1,0 +1,8 @@
+/*
+ * Whether a notification is shown once or repeated.
+ */
+public enum NotificationType
+{
+	ONCE,
+	REPEAT
+}

@@ -1,0 +1,24 @@
+// Stand-in for Unity's Behaviour: a component that can be enabled and disabled.
+namespace UnityEngine
+{
+	public class Behaviour : Component
+	{
+		[SerializeField]
+		bool m_Enabled = true;
+
+		public bool enabled
+		{
+			get { return m_Enabled; }
+			set
+			{
+				if (m_Enabled != value)
+				{
+					m_Enabled = value;
+					Engine.EnabledChanged(this);
+				}
+			}
+		}
+
+		public bool isActiveAndEnabled { get { return m_Enabled && gameObject.activeInHierarchy; } }
+	}
+}

@@ -1,0 +1,23 @@
+// Stand-in for Unity's Renderer: whether it draws, and in which order.
+namespace UnityEngine
+{
+	public class Renderer : Component
+	{
+		[SerializeField]
+		bool m_Enabled = true;
+		[SerializeField]
+		int m_SortingOrder;
+
+		public bool enabled
+		{
+			get { return m_Enabled; }
+			set { m_Enabled = value; }
+		}
+
+		public int sortingOrder
+		{
+			get { return m_SortingOrder; }
+			set { m_SortingOrder = value; }
+		}
+	}
+}
