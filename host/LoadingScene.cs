@@ -54,8 +54,8 @@ public static class LoadingScene
 		config.ratingCoin = 50;
 		config.installApps = new SUAppInfo.InstallApp[]
 		{
-			App("com.example.blockpuzzle", "Block Puzzle", 100),
-			App("com.example.jewelmatch", "Jewel Match", 150)
+			App("com.example.blockpuzzle", "Blocks", 100),
+			App("com.example.jewelmatch", "Jewels", 150)
 		};
 
 		SUGame game = root.AddComponent<SUGame>();

@@ -121,15 +121,17 @@ public static class PlayScene
 		control.listItems[0].buttonText = Scenes.Text("Text", control.listItems[0].button.transform, 0, 0);
 		Scenes.Button("bCloseShop", control.transform, 2.4f, 4, control.Close);
 
-		ListView list = Scenes.Ui("List", control.transform, 0, 2).AddComponent<ListView>();
+		// The list is laid out in pixels, as under a canvas of 100 pixels a unit.
+		ListView list = control.listView = Scenes.Ui("List", control.transform, 0, 2).AddComponent<ListView>();
+		list.transform.localScale = new Vector3(0.01f, 0.01f, 1);
 		list.content = Scenes.Ui("Content", list.transform, 0, 0);
 		GameObject item = Scenes.Ui("FreeCoinItem", null, 0, 0);
 		((RectTransform)item.transform).sizeDelta = new Vector2(400, 90);
 		GetFreeCoinsItem coinsItem = item.AddComponent<GetFreeCoinsItem>();
-		coinsItem.itemIcon = Scenes.Image("Icon", item.transform, -1.5f, 0, "app_icon");
-		coinsItem.itemName = Scenes.Text("Name", item.transform, 0, 0.2f);
-		coinsItem.itemDescription = Scenes.Text("Description", item.transform, 0, -0.2f);
-		coinsItem.bGet = Scenes.Button("bGet", item.transform, 1.5f, 0, null);
+		coinsItem.itemIcon = Scenes.Image("Icon", item.transform, -150, 0, "app_icon");
+		coinsItem.itemName = Scenes.Text("Name", item.transform, 0, 20);
+		coinsItem.itemDescription = Scenes.Text("Description", item.transform, 0, -20);
+		coinsItem.bGet = Scenes.Button("bGet", item.transform, 150, 0, null);
 		coinsItem.bGetText = Scenes.Text("Text", coinsItem.bGet.transform, 0, 0);
 		list.item = Engine.MakePrefab(item);
 		return shop;

@@ -60,8 +60,10 @@ public class BulletBall : MonoBehaviour
 		Vector3 pos = transform.position;
 		if (velocity.x != 0 && pos.y >= wallGoalY)
 		{
-			float wallX = velocity.x > 0 ? WALL_X : -WALL_X;
-			transform.position = pos = new Vector3(2 * wallX - pos.x, pos.y, pos.z);
+			if (Mathf.Abs(pos.x) > WALL_X)
+			{
+				transform.position = pos = new Vector3(2 * Mathf.Sign(velocity.x) * WALL_X - pos.x, pos.y, pos.z);
+			}
 			rig2D.velocity = new Vector2(-velocity.x, velocity.y);
 			wallGoalY += 2 * WALL_X * Mathf.Abs(velocity.y / velocity.x);
 		}

@@ -21,17 +21,10 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request)
 		{
-			Engine.Post(() =>
+			AdService.Load(adUnitId, () =>
 			{
-				if (string.IsNullOrEmpty(adUnitId))
-				{
-					OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "Invalid ad unit id" });
-				}
-				else
-				{
-					OnAdLoaded?.Invoke(this, EventArgs.Empty);
-				}
-			});
+				OnAdLoaded?.Invoke(this, EventArgs.Empty);
+			}, e => OnAdFailedToLoad?.Invoke(this, e));
 		}
 
 		public void Show()

@@ -32,18 +32,11 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request, string adUnitId)
 		{
-			Engine.Post(() =>
+			AdService.Load(adUnitId, () =>
 			{
-				if (string.IsNullOrEmpty(adUnitId))
-				{
-					OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "Invalid ad unit id" });
-				}
-				else
-				{
-					loaded = true;
-					OnAdLoaded?.Invoke(this, EventArgs.Empty);
-				}
-			});
+				loaded = true;
+				OnAdLoaded?.Invoke(this, EventArgs.Empty);
+			}, e => OnAdFailedToLoad?.Invoke(this, e));
 		}
 
 		public bool IsLoaded()

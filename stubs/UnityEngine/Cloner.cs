@@ -165,7 +165,7 @@ namespace UnityEngine
 			return copy;
 		}
 
-		internal static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, bool place) where T : Object
+		internal static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
@@ -179,11 +179,8 @@ namespace UnityEngine
 				}
 			}
 			copy.name = source.name + "(Clone)";
-			if (place)
-			{
-				copy.transform.position = position;
-				copy.transform.rotation = rotation;
-			}
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			Engine.Register(copy);
 			if (copy.activeSelf)
 			{

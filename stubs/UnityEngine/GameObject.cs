@@ -99,12 +99,6 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public T GetComponentInChildren<T>()
-		{
-			T[] found = GetComponentsInChildren<T>();
-			return found.Length > 0 ? found[0] : default(T);
-		}
-
 		public T[] GetComponentsInChildren<T>()
 		{
 			List<T> found = new List<T>();

@@ -11,13 +11,9 @@ namespace UnityEngine
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Max(float a, float b) { return Math.Max(a, b); }
+		public static float Sign(float f) { return f >= 0 ? 1 : -1; }
 
 		public static float Clamp(float value, float min, float max)
-		{
-			return value < min ? min : value > max ? max : value;
-		}
-
-		public static int Clamp(int value, int min, int max)
 		{
 			return value < min ? min : value > max ? max : value;
 		}

@@ -19,11 +19,6 @@ namespace UnityEngine
 			return Engine.StartCoroutine(this, routine);
 		}
 
-		public void StopAllCoroutines()
-		{
-			Engine.StopCoroutines(this);
-		}
-
 		public void Invoke(string methodName, float time)
 		{
 			Engine.Invoke(this, methodName, time, -1);
@@ -37,11 +32,6 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName)
 		{
 			Engine.CancelInvoke(this, methodName);
-		}
-
-		public void CancelInvoke()
-		{
-			Engine.CancelInvoke(this, null);
 		}
 	}
 }

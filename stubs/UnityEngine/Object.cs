@@ -61,12 +61,7 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			return Cloner.Instantiate(original, position, rotation, true);
-		}
-
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			return Cloner.Instantiate(original, Vector3.zero, Quaternion.identity, false);
+			return Cloner.Instantiate(original, position, rotation);
 		}
 
 		public static void Destroy(Object obj, float t)
