@@ -92,7 +92,10 @@ public class BulletBall : MonoBehaviour
 
 		rig2D.velocity = Vector2.zero;
 		Ball cell = Nearest(pos, true);
-		touchedBall = touchedBall ?? Nearest(cell.transform.position, false);
+		if (touchedBall == null)
+		{
+			touchedBall = Nearest(cell.transform.position, false);
+		}
 		cell.type = _type == BallSpriteDefine.BallSpriteType.b_e && touchedBall != null ? touchedBall.type : _type;
 		gameplay.listEnabledBalls.Add(cell);
 		SoundManager.instance.PlaySound(SoundManager.AudioClipType.AC_TOUCH_BALL);
