@@ -31,10 +31,17 @@ public static class Program
 			{
 				Console.WriteLine("> " + line);
 			}
-			string output = Commands.Run(line);
-			if (output.Length > 0)
+			try
 			{
-				Console.WriteLine(output);
+				string output = Commands.Run(line);
+				if (output.Length > 0)
+				{
+					Console.WriteLine(output);
+				}
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("Can't run \"" + line + "\": " + e.Message);
 			}
 		}
 	}

@@ -33,8 +33,8 @@ public static class SelectLevelScene
 		{
 			popupScript.stars[i] = Scenes.Image("Star" + (i + 1), popup.transform, i - 1, 0.5f, "star").gameObject;
 		}
-		Scenes.Button("Play", popup.transform, 0, -1, popupScript.Play);
-		Scenes.Button("Close", popup.transform, 2, 2.5f, popupScript.Close);
+		Scenes.Button("bPlay", popup.transform, 0, -1, popupScript.Play);
+		Scenes.Button("bClose", popup.transform, 2, 2.5f, popupScript.Close);
 		controler.selectLevelPopup = popup;
 		controler.selectLevelPopupScript = popupScript;
 

@@ -31,6 +31,12 @@ public class BulletBallChangeEffect : MonoBehaviour
 			transform.position = Vector3.Lerp(startPos, endPos, t);
 			yield return null;
 		}
+		if (endObj == null)
+		{
+			// The bullet it was to reach has been shot meanwhile.
+			Destroy(gameObject);
+			yield break;
+		}
 
 		BulletBall bulletBall = endObj.GetComponent<BulletBall>();
 		if (bulletBall != null)

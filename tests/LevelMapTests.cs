@@ -42,9 +42,9 @@ public class LevelMapTests : GameTest
 		Assert.Contains("text=\"Level 1\"", Run("tap -1 -3.5", "show SelectLevelPopup"));
 		Assert.Equal(new Vector3(-1, -2.5f, 0), GameObject.Find("Avatar").transform.position);
 		Assert.Equal(1, GameManager.dataSave.lastLevel);
-		Run("click Close");
+		Run("click bClose");
 		Assert.Null(GameObject.Find("SelectLevelPopup"));
-		Run("tap -1 -3.5", "click Play", "wait 1");
+		Run("tap -1 -3.5", "click bPlay", "wait 1");
 		Assert.Equal("scn_play", Scene);
 		Assert.Equal(1, LevelControl.instance.missionId);
 	}

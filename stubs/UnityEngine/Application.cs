@@ -15,7 +15,7 @@ namespace UnityEngine
 		public static string identifier { get; set; } = "com.example.bubbleshooter";
 		public static int targetFrameRate { get; set; }
 		public static string persistentDataPath { get; set; } =
-			Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "com.example.bubbleshooter");
+			Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "com.example.bubbleshooter");
 
 		public static void OpenURL(string url)
 		{
