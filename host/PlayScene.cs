@@ -179,8 +179,9 @@ public static class PlayScene
 		gameplay.directDotPrefap.AddComponent<DirectDot>();
 		gameplay.bulletBallPrefap = Scenes.Effect("BulletBall");
 		gameplay.bulletBallPrefap.AddComponent<Rigidbody2D>().gravityScale = 0;
-		gameplay.bulletBallPrefap.AddComponent<BulletBall>().fanBallEffectPrefap = Scenes.Effect("FanBall");
-		gameplay.bulletBallPrefap.GetComponent<BulletBall>().fanBallEffectPrefap.AddComponent<FanBallEffect>();
+		GameObject fanBall = Scenes.Effect("FanBall");
+		fanBall.AddComponent<FanBallEffect>();
+		gameplay.bulletBallPrefap.AddComponent<BulletBall>().fanBallEffectPrefap = fanBall;
 		gameplay.moveBulletBallEffectPrefap = Scenes.Effect("MoveBulletBall");
 		gameplay.moveBulletBallEffectPrefap.AddComponent<BulletBallChangeEffect>();
 	}
@@ -246,7 +247,7 @@ public static class PlayScene
 
 	static GameObject EndlessDragonPrefab()
 	{
-		GameObject go = Scenes.Effect("EndlessDragon");
+		GameObject go = Scenes.Sprite("EndlessDragon", null, 0, 0, "EndlessDragon").gameObject;
 		EndlessDragon dragon = go.AddComponent<EndlessDragon>();
 		dragon.rig = go.AddComponent<Rigidbody2D>();
 		dragon.rig.gravityScale = 0;
@@ -254,7 +255,6 @@ public static class PlayScene
 		circle.radius = 0.3f;
 		circle.isTrigger = true;
 		dragon.ball = Scenes.Sprite("ball", go.transform, 0, -0.3f, null).gameObject;
-		Engine.MakePrefab(go);
-		return go;
+		return Engine.MakePrefab(go);
 	}
 }

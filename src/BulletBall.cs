@@ -172,10 +172,10 @@ public class BulletBall : MonoBehaviour
 		{
 			foreach (Ball ball in row)
 			{
-				if (ball != null && (ball.type == BallSpriteDefine.BallSpriteType.b_0) == isEmpty
-					&& Vector3.Distance(pos, ball.transform.position) < minDistance)
+				float distance = ball == null ? float.MaxValue : Vector3.Distance(pos, ball.transform.position);
+				if (distance < minDistance && (ball.type == BallSpriteDefine.BallSpriteType.b_0) == isEmpty)
 				{
-					minDistance = Vector3.Distance(pos, ball.transform.position);
+					minDistance = distance;
 					nearest = ball;
 				}
 			}

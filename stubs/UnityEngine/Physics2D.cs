@@ -58,16 +58,16 @@ namespace UnityEngine
 				}
 			}
 			List<Collider2D> all = Colliders();
-			List<Collider2D> moving = all.FindAll(c => c.attachedRigidbody != null);
+			List<Rigidbody2D> bodies = all.ConvertAll(c => c.attachedRigidbody);
 			HashSet<long> now = new HashSet<long>();
 			List<Collider2D[]> entered = new List<Collider2D[]>();
-			foreach (Collider2D a in moving)
+			for (int i = 0; i < all.Count; i++)
 			{
-				Rigidbody2D body = a.attachedRigidbody;
-				foreach (Collider2D b in all)
+				Collider2D a = all[i];
+				for (int j = 0; j < all.Count && bodies[i] != null; j++)
 				{
-					Rigidbody2D other = b.attachedRigidbody;
-					if (b == a || other == body || (other != null && b.id < a.id) || !(a.isTrigger || b.isTrigger) || !a.Overlaps(b))
+					Collider2D b = all[j];
+					if (bodies[j] == bodies[i] || (bodies[j] != null && b.id < a.id) || !(a.isTrigger || b.isTrigger) || !a.Overlaps(b))
 					{
 						continue;
 					}
