@@ -46,7 +46,7 @@ public class GameManager : MonoBehaviour
             dataSave.bestScoreEndlessMode = 0;
             dataSave.stageDatas = new System.Collections.Generic.List<StageData>();
             dataSave.listPakagesInstalled = new System.Collections.Generic.List<string>();
-            for (int i = 0; i < numLevel; i++)
+            for (int i = 0; i <= numLevel; i++)
             {
                 StageData stageData = new StageData();
                 stageData.bestScore = 0;
@@ -58,9 +58,9 @@ public class GameManager : MonoBehaviour
         else
         {
             dataSave = JsonUtility.FromJson<DataSaveModule>(data);
-            if (dataSave.stageDatas.Count < GameManager.numLevel)
+            if (dataSave.stageDatas.Count <= GameManager.numLevel)
             {
-                int missing = GameManager.numLevel - dataSave.stageDatas.Count;
+                int missing = GameManager.numLevel + 1 - dataSave.stageDatas.Count;
                 for (int i = 0; i < missing; i++)
                 {
                     StageData stageData = new StageData();

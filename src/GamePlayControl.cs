@@ -112,7 +112,7 @@ public class GameplayControl : MonoBehaviour
     IEnumerator ChangeBulletBallToPower()
     {
         yield return null;
-        while (currentBulletBall != null && !currentBulletBall.gameObject.activeInHierarchy)
+        while (currentBulletBall == null || !currentBulletBall.gameObject.activeInHierarchy)
         {
             yield return null;
         }

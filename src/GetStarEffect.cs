@@ -27,7 +27,7 @@ public class GetStarEffect : MonoBehaviour {
 		}
 		t = 0;
 		while(t < 1) {
-			t += Time.fixedDeltaTime * 8;
+			t += Time.unscaledDeltaTime * 8;
 			transform.localScale = Vector3.Lerp(endScale, endScale1, t);
 			yield return null;
 		}
@@ -38,9 +38,8 @@ public class GetStarEffect : MonoBehaviour {
 		Vector3 startPos = transform.position;
 		Vector3 endPos = LevelControl.instance.scoreStar[starId].transform.position;
 		float Height = ((float)starId + 2) / 2;
-		float tPlus = Time.fixedDeltaTime;
 		while(t < 1) {
-			t += tPlus;
+			t += Time.unscaledDeltaTime;
 			transform.localEulerAngles = new Vector3(0, 0, Time.frameCount * 20);
 			Vector3 pos = Vector3.Lerp(startPos, endPos, t);
 			pos.x = pos.x - Height * Mathf.Sin(Mathf.Clamp01(t) * Mathf.PI);

@@ -30,9 +30,8 @@ public class ListView : MonoBehaviour
 		for (int i = 0; i < numItem; i++)
 		{
 			Debug.Log("aaaa");
-			GameObject snd = Instantiate(item, new Vector3(content.transform.position.x,
-				content.transform.position.y
-				- itemHeight / 2 - itemHeight *listItem.Count , content.transform.position.z), Quaternion.Euler(0,0,0));
+			GameObject snd = Instantiate(item, new Vector3(0,
+				- itemHeight / 2 - itemHeight *listItem.Count , 0), Quaternion.Euler(0,0,0));
 			snd.transform.SetParent(content.transform,false);
 			listItem.Add(snd);
 		}
@@ -53,7 +52,7 @@ public class ListView : MonoBehaviour
 		{
 			AddItem();
 		}
-		if (Input.GetKeyDown(KeyCode.R))
+		if (Input.GetKeyDown(KeyCode.R) && listItem.Count > 2)
 		{
 			RemoveItemIndex(2);
 		}
@@ -61,8 +60,8 @@ public class ListView : MonoBehaviour
 
 	public GameObject AddItem()
 	{
-		GameObject snd = Instantiate(item, new Vector3(content.transform.position.x,
-			-itemHeight * listItem.Count, content.transform.position.z), Quaternion.Euler(0,0,0));
+		GameObject snd = Instantiate(item, new Vector3(0,
+			- itemHeight / 2 - itemHeight * listItem.Count, 0), Quaternion.Euler(0,0,0));
 		snd.transform.SetParent(content.transform,false);
 		listItem.Add(snd);
 

@@ -40,7 +40,7 @@ public class NumberSprites : MonoBehaviour
 	public void TextInit()
 	{
 		gameObject.name = "number_" + number.ToString();
-		char[] numbersArr = number.ToString ().ToCharArray ();
+		char[] numbersArr = Mathf.Abs(number).ToString ().ToCharArray ();
 		// Digits fill the slots from left to right and unused slots are hidden, so 42 shows only
 		// slots 0 and 1.
 		for (int i = 0; i < 4; i++) {

@@ -35,12 +35,12 @@ public class PowerBar : MonoBehaviour
 	{
 		if (Input.GetKey(KeyCode.RightArrow))
 		{
-			power += 1;
+			power = Mathf.Min(power + 1, powerMax);
 			powerBar.fillAmount = power / powerMax;
 		}
 		if (Input.GetKey(KeyCode.LeftArrow))
 		{
-			power -= 1;
+			power = Mathf.Max(power - 1, 0);
 			powerBar.fillAmount = power / powerMax;
 		}
 

@@ -15,6 +15,7 @@ public class SUGame : MonoBehaviour {
 			if (instance == null) {
 				instance = FindObjectOfType<SUGame> ();
 				instance.Init ();
+				DontDestroyOnLoad (instance.gameObject);
 			}
 
 			return instance;
@@ -29,7 +30,7 @@ public class SUGame : MonoBehaviour {
 			instance.Init ();
 			DontDestroyOnLoad (gameObject);
 		}
-		else
+		else if (instance != this)
 		{
 			Destroy (gameObject);
 		}

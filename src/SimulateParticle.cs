@@ -19,7 +19,7 @@ public class SimulateParticle : MonoBehaviour
 		{
 			for (int i = 0; i < parts.Length; i++)
 			{
-				parts[i].Simulate(Time.unscaledDeltaTime, true, false);
+				parts[i].Simulate(Time.unscaledDeltaTime, false, false);
 			}
 
 		}

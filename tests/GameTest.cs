@@ -14,6 +14,7 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
 	static readonly string promoServer = "http://127.0.0.1:" + StartPromoServer(FreePort());
+	static readonly int numLevel = GameManager.numLevel;
 	protected readonly List<string> logs = new List<string>();
 
 	protected GameTest()
@@ -24,6 +25,7 @@ public abstract class GameTest : IDisposable
 		Application.logMessageReceived += OnLog;
 		AndroidJavaObject.installedPackages.Clear();
 		GameManager.dataSave = null;
+		GameManager.numLevel = numLevel;
 		GameManager.gameMode = GameManager.GameModeType.CLASSIC;
 		GameManager.curretnLevel = 1;
 		GameManager.firstShowCrossPromotion = false;

@@ -12,6 +12,8 @@ public class LevelMapTests : GameTest
 	[Fact]
 	public void ButtonsShowPassedCurrentAndLockedLevelsWithStarsAndTheCameraScrollsInsideTheMap()
 	{
+		// The map's last level is the game's last.
+		GameManager.numLevel = 4;
 		StartGame();
 		GameManager.dataSave.levelMax = 3;
 		GameManager.dataSave.stageDatas[1].star = 2;
@@ -24,6 +26,7 @@ public class LevelMapTests : GameTest
 		Assert.NotNull(GameObject.Find("level_1/Stars/StarHolder1/Star"));
 		Assert.Null(GameObject.Find("level_1/Stars/StarHolder2/Star"));
 		Assert.Null(GameObject.Find("level_2/Stars/StarHolder0/Star"));
+		Assert.Null(GameObject.Find("level_4/Stars/StarHolder0/Star"));
 
 		Run("press 0 0", "move 0 -3");
 		Assert.Equal(3, Camera.main.transform.position.y, 3);

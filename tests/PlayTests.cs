@@ -25,6 +25,10 @@ public class PlayTests : GameTest
 		Run("wait 3");
 		Assert.True(LevelControl.instance.scoreStar[0].activeSelf);
 		Assert.False(LevelControl.instance.scoreStar[1].activeSelf);
+
+		NumberSprites number = Object.Instantiate(BallAt(0, 4f).scoreEffectNumberPrefap, Vector3.zero, Quaternion.identity).GetComponent<NumberSprites>();
+		number.number = -5;
+		Assert.False(number.gameObject.activeSelf);
 	}
 
 	[Fact]

@@ -29,7 +29,7 @@ public class ServicesTests : GameTest
 	{
 		StartGame();
 		OpenShop();
-		Assert.Contains("Blocks/Icon (-1.50, 0.00) sprite=81x81", Run("show"));
+		Assert.Contains("Blocks/Icon (-1.50, -0.50) sprite=81x81", Run("show"));
 		Run("click RateApp/bGet", "click Blocks/bGet");
 		Assert.Contains("OpenURL " + GameManager.RateLinkAndroid, logs);
 		Assert.Contains("OpenURL market://details?id=com.example.blockpuzzle", logs);
@@ -86,6 +86,15 @@ public class ServicesTests : GameTest
 	[Fact]
 	public void BannerInterstitialRewardedVideoAndAnalyticsAllWorkThroughSUGame()
 	{
+		// Another object's Awake may ask for a unit before SUGame's own Awake has run.
+		Engine.sceneBuilder = name =>
+		{
+			Scenes.Build(name);
+			if (name == "scn_loading")
+			{
+				SUGame.Get<SUAnalytics>();
+			}
+		};
 		StartGame();
 		SUAdmob admob = SUGame.Get<SUAdmob>();
 		admob.ShowBanner();

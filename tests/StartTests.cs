@@ -24,7 +24,7 @@ public class StartTests : GameTest
 	public void SavedProgressLoadsBackAndAShortStageListIsPadded()
 	{
 		GameManager.LoadSavedData();
-		Assert.Equal(GameManager.numLevel, GameManager.dataSave.stageDatas.Count);
+		Assert.Equal(GameManager.numLevel + 1, GameManager.dataSave.stageDatas.Count);
 		Assert.Equal(2, GameManager.dataSave.numItemBomb);
 		GameManager.dataSave.coin = 70;
 		GameManager.SaveData();
@@ -33,11 +33,11 @@ public class StartTests : GameTest
 
 		PlayerPrefs.SetString("Data", "{\"stageDatas\":[{\"bestScore\":5,\"star\":2}],\"levelMax\":2}");
 		GameManager.LoadSavedData();
-		Assert.Equal(GameManager.numLevel, GameManager.dataSave.stageDatas.Count);
+		Assert.Equal(GameManager.numLevel + 1, GameManager.dataSave.stageDatas.Count);
 		Assert.Equal(2, GameManager.dataSave.stageDatas[0].star);
 		Assert.Equal(2, GameManager.dataSave.levelMax);
 		Assert.NotNull(GameManager.dataSave.listPakagesInstalled);
-		Assert.Equal(GameManager.numLevel, JsonUtility.FromJson<DataSaveModule>(PlayerPrefs.GetString("Data")).stageDatas.Count);
+		Assert.Equal(GameManager.numLevel + 1, JsonUtility.FromJson<DataSaveModule>(PlayerPrefs.GetString("Data")).stageDatas.Count);
 	}
 
 	[Fact]
