@@ -126,7 +126,7 @@ public class Ball : MonoBehaviour
             {
                 if ((int)type >= 12 && (int)type <= 16)
                 {
-                    GameObject target = (GameObject)Instantiate(targetEggBallPrefap, transform.position, Quaternion.Euler(0, 0, 0));
+                    GameObject target = Instantiate(targetEggBallPrefap, transform.position, Quaternion.Euler(0, 0, 0));
                     target.GetComponent<TargetEffect>().type = type;
                     Clear(0, false);
                     return;
@@ -138,7 +138,7 @@ public class Ball : MonoBehaviour
                 {
                     SoundManager.instance.PlaySound(SoundManager.AudioClipType.AC_DRAGON_RESCURE);
                     Vector3 spawnPos = new Vector3(transform.position.x, transform.position.y + 0.225f, 0);
-                    GameObject target = (GameObject)Instantiate(targetDragonPrefap, spawnPos, Quaternion.Euler(0, 0, 0));
+                    Instantiate(targetDragonPrefap, spawnPos, Quaternion.Euler(0, 0, 0));
                     Clear(0, false);
                     return;
                 }
@@ -149,7 +149,7 @@ public class Ball : MonoBehaviour
                 return;
             }
             Vector3 dropPos = transform.position;
-            GameObject dropBallEffect = (GameObject)Instantiate(ballDropEffectPrefap, dropPos, Quaternion.Euler(0, 0, 0));
+            GameObject dropBallEffect = Instantiate(ballDropEffectPrefap, dropPos, Quaternion.Euler(0, 0, 0));
             dropBallEffect.GetComponent<DropBallEffect>().type = type;
             Clear(0, false);
         }
@@ -179,19 +179,19 @@ public class Ball : MonoBehaviour
         }
         if (haveFourStar)
         {
-            GameObject target = (GameObject)Instantiate(targetFourStarPrefap, transform.position, Quaternion.Euler(0, 0, 0));
+            Instantiate(targetFourStarPrefap, transform.position, Quaternion.Euler(0, 0, 0));
         }
         if (haveEffect)
         {
             SoundManager.instance.PlaySound(SoundManager.AudioClipType.AC_BREAK);
-            GameObject scoreEffect = (GameObject)Instantiate(scoreEffectNumberPrefap, transform.localPosition, Quaternion.Euler(0, 0, 0));
+            GameObject scoreEffect = Instantiate(scoreEffectNumberPrefap, transform.localPosition, Quaternion.Euler(0, 0, 0));
             NumberSprites scoreScript = scoreEffect.GetComponent<NumberSprites>();
             scoreScript.startPosition = transform.position;
             int score = (1 + GameplayControl.instance.combo) * 5;
             scoreScript.number = score;
             LevelControl.instance.score += score;
             GameplayControl.instance.power += score;
-            GameObject ef = (GameObject)Instantiate(ballClearEffect, transform.position, Quaternion.Euler(0, 0, 0));
+            GameObject ef = Instantiate(ballClearEffect, transform.position, Quaternion.Euler(0, 0, 0));
             Destroy(ef, 1);
         }
         type = BallSpriteDefine.BallSpriteType.b_0;
@@ -327,7 +327,7 @@ public class Ball : MonoBehaviour
         if ((int)type >= 6 && (int)type <= 10)
         {
             SoundManager.instance.PlaySound(SoundManager.AudioClipType.AC_ICE_BREAK);
-            GameObject effect = (GameObject)Instantiate(iceClearEffectPrefap, transform.position, Quaternion.Euler(0, 0, 0));
+            GameObject effect = Instantiate(iceClearEffectPrefap, transform.position, Quaternion.Euler(0, 0, 0));
             Destroy(effect, 1);
         }
 
@@ -337,7 +337,7 @@ public class Ball : MonoBehaviour
                 isActivatedSpecialEffect = true;
                 SoundManager.instance.PlaySound(SoundManager.AudioClipType.AC_LIGHTING_1);
                 Vector3 spawnPos = new Vector3(0, transform.position.y, 0);
-                GameObject electricEffect = (GameObject)Instantiate(electricPrefap, spawnPos, Quaternion.Euler(0, 0, 0));
+                GameObject electricEffect = Instantiate(electricPrefap, spawnPos, Quaternion.Euler(0, 0, 0));
                 Destroy(electricEffect, 0.4f);
                 Clear(0, false);
                 foreach (Ball ball in GameplayControl.instance.listEnabledBalls)
@@ -359,7 +359,7 @@ public class Ball : MonoBehaviour
             case BallSpriteDefine.BallSpriteType.b_n:
                 isActivatedSpecialEffect = true;
                 SoundManager.instance.PlaySound(SoundManager.AudioClipType.AC_BOMB);
-                GameObject bombEffect = (GameObject)Instantiate(bombPrefap, transform.position, Quaternion.Euler(0, 0, 0));
+                GameObject bombEffect = Instantiate(bombPrefap, transform.position, Quaternion.Euler(0, 0, 0));
                 Destroy(bombEffect, 1);
                 List<Ball> balls = new List<Ball>();
                 List<Ball> actriveBalls = new List<Ball>();

@@ -132,7 +132,7 @@ public class GameplayControl : MonoBehaviour
             {
                 if (y % 2 == 0)
                 {
-                    GameObject newBall = Instantiate(ballPrefap, new Vector3(.5f * x - 2.5f, -0.45f * y, 0f), Quaternion.Euler(0f, 0f, 0f)) as GameObject;
+                    GameObject newBall = Instantiate(ballPrefap, new Vector3(.5f * x - 2.5f, -0.45f * y, 0f), Quaternion.Euler(0f, 0f, 0f));
 
                     newBall.transform.parent = Board.transform;
 
@@ -159,7 +159,7 @@ public class GameplayControl : MonoBehaviour
                 {
                     if (x < 10)
                     {
-                        GameObject newBall = Instantiate(ballPrefap, new Vector3(0.25f + .5f * x - 2.5f, -0.45f * y, 0f), Quaternion.Euler(0f, 0f, 0f)) as GameObject;
+                        GameObject newBall = Instantiate(ballPrefap, new Vector3(0.25f + .5f * x - 2.5f, -0.45f * y, 0f), Quaternion.Euler(0f, 0f, 0f));
 
                         newBall.transform.parent = Board.transform;
 
@@ -222,7 +222,7 @@ public class GameplayControl : MonoBehaviour
         directDotList = new List<DirectDot>();
         for (int i = 0; i < 16; i++)
         {
-            GameObject newDot = Instantiate(directDotPrefap, new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f)) as GameObject;
+            GameObject newDot = Instantiate(directDotPrefap, new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
             DirectDot newDotScr = newDot.GetComponent<DirectDot>();
             directDotList.Add(newDotScr);
             newDot.SetActive(false);
@@ -558,11 +558,11 @@ public class GameplayControl : MonoBehaviour
         if (LevelControl.instance.numBall > 1)
         {
             yield return new WaitForSeconds(.2f);
-            GameObject newShotBall = Instantiate(bulletBallPrefap, bulletBallPos, Quaternion.Euler(0f, 0f, 0f)) as GameObject;
+            GameObject newShotBall = Instantiate(bulletBallPrefap, bulletBallPos, Quaternion.Euler(0f, 0f, 0f));
             newShotBall.SetActive(false);
             currentBulletBall = newShotBall.GetComponent<BulletBall>();
 
-            GameObject moveBulltBallEffect = Instantiate(moveBulletBallEffectPrefap, nextBulletBallPos, Quaternion.Euler(0f, 0f, 0f)) as GameObject;
+            GameObject moveBulltBallEffect = Instantiate(moveBulletBallEffectPrefap, nextBulletBallPos, Quaternion.Euler(0f, 0f, 0f));
             BulletBallChangeEffect scr = moveBulltBallEffect.GetComponent<BulletBallChangeEffect>();
             scr.startObj = nextBulletBall.gameObject;
             scr.endObj = newShotBall;
@@ -771,13 +771,13 @@ public class GameplayControl : MonoBehaviour
 
                 SoundManager.instance.PlaySound(SoundManager.AudioClipType.AC_SWAP_BALL);
 
-                GameObject moveBulltBallEffect_1 = Instantiate(moveBulletBallEffectPrefap, nextBulletBallPos, Quaternion.Euler(0f, 0f, 0f)) as GameObject;
+                GameObject moveBulltBallEffect_1 = Instantiate(moveBulletBallEffectPrefap, nextBulletBallPos, Quaternion.Euler(0f, 0f, 0f));
                 BulletBallChangeEffect scr_1 = moveBulltBallEffect_1.GetComponent<BulletBallChangeEffect>();
                 scr_1.startObj = nextBulletBall.gameObject;
                 scr_1.endObj = currentBulletBall.gameObject;
                 scr_1.Move();
 
-                GameObject moveBulltBallEffect_2 = Instantiate(moveBulletBallEffectPrefap, bulletBallPos, Quaternion.Euler(0f, 0f, 0f)) as GameObject;
+                GameObject moveBulltBallEffect_2 = Instantiate(moveBulletBallEffectPrefap, bulletBallPos, Quaternion.Euler(0f, 0f, 0f));
                 BulletBallChangeEffect scr_2 = moveBulltBallEffect_2.GetComponent<BulletBallChangeEffect>();
                 scr_2.startObj = currentBulletBall.gameObject;
                 scr_2.endObj = nextBulletBall.gameObject;
@@ -812,7 +812,7 @@ public class GameplayControl : MonoBehaviour
     private void CreateEndlessDragon()
     {
         var pos = jarGroup.transform.position;
-        var newDragon = GameObject.Instantiate(endlessDragonPrefap, pos, Quaternion.Euler(0f, 0f, 0f)) as GameObject;
+        Instantiate(endlessDragonPrefap, pos, Quaternion.Euler(0f, 0f, 0f));
     }
 
 

@@ -81,7 +81,7 @@ public class LevelControl : MonoBehaviour
             tScore.text = value.ToString();
             if (scoreMax > 0)
             {
-                scoreBar.fillAmount = (float)value / (float)scoreMax;
+                scoreBar.fillAmount = (float)value / scoreMax;
                 CalcStar();
             }
         }
@@ -261,7 +261,7 @@ public class LevelControl : MonoBehaviour
         }
 
         score = 0;
-        bestScore = GameManager.dataSave.stageDatas[GameManager.curretnLevel].bestScore; ;
+        bestScore = GameManager.dataSave.stageDatas[GameManager.curretnLevel].bestScore;
     }
 
     void InitMission(int _missionId)
@@ -284,7 +284,7 @@ public class LevelControl : MonoBehaviour
                 targetImage.gameObject.SetActive(false);
                 break;
             case 4:
-                targetNeed = (int)levelData.numAnimal;
+                targetNeed = levelData.numAnimal;
                 targetValue = 0;
                 targetImage.sprite = listMissionSprites[2];
                 break;

@@ -15,8 +15,7 @@ public class LoadGameData
 
 	public void LoadData()
 	{
-		TextAsset file = new TextAsset();
-		file = Resources.Load("GameData") as TextAsset;
+		TextAsset file = Resources.Load("GameData") as TextAsset;
 		GenerateData(file.text);
 	}
 

@@ -23,34 +23,23 @@ public class MapGenerator : MonoBehaviour
         // Scaling and calculate boundary
         mapTransform = transform;
         Vector2 scaleVector = CalculateScaleVector();
-        float endPoint = Camera.main.orthographicSize;
-        float endBound = 0f;
         mapTransform.localScale = scaleVector;
         mapTransform.position = Vector3.zero;
 
         // Calculation
-        Transform child = null;
-        for (int i = 0; i < mapTransform.childCount; i++)
-        {
-            child = mapTransform.GetChild(i);
-            SpriteRenderer childRenderer = child.GetComponent<SpriteRenderer>();
-        }
-
-        child = mapTransform.GetChild(mapTransform.childCount - 1);
+        Transform child = mapTransform.GetChild(mapTransform.childCount - 1);
         SpriteRenderer childRen = child.GetComponent<SpriteRenderer>();
         
-        endBound = child.position.y + childRen.bounds.size.y / 2f;        
+        float endBound = child.position.y + childRen.bounds.size.y / 2f;        
         cam.SetBoundary(0f, endBound);
     }
 
     private Vector2 CalculateScaleVector()
     {
-        Vector2 result = Vector2.zero;
-
         float cameraDimension = Camera.main.orthographicSize * 2;
         float wantedWidth = cameraDimension * Screen.width / Screen.height;
 
-        result = new Vector2(wantedWidth * 100f / BASE_WIDTH, wantedWidth * 100f / BASE_WIDTH);
+        Vector2 result = new Vector2(wantedWidth * 100f / BASE_WIDTH, wantedWidth * 100f / BASE_WIDTH);
 
         return result;
     }

@@ -49,7 +49,7 @@ public class SUGame : MonoBehaviour {
 		// result is null when nothing matches.
 		foreach (var unit in units) {
 			if (typeof(T).Equals (unit.GetType ())) {				
-				return (T)(unit as T);
+				return unit as T;
 			}
 		}
 		return null;
