@@ -97,7 +97,7 @@ public class Ball : MonoBehaviour
             {
                 StartCoroutine(Rotate());
             }
-            if ((int)type >= 12 && (int)type <= 16)
+            if (type >= BallSpriteDefine.BallSpriteType.b_bt && type <= BallSpriteDefine.BallSpriteType.b_bm)
             {
                 InvokeRepeating("BirdEffect", 1, 3);
                 StartCoroutine(BirdAnimation());
@@ -124,7 +124,7 @@ public class Ball : MonoBehaviour
             isDroping = true;
             if (LevelControl.instance.missionId == 2)
             {
-                if ((int)type >= 12 && (int)type <= 16)
+                if (type >= BallSpriteDefine.BallSpriteType.b_bt && type <= BallSpriteDefine.BallSpriteType.b_bm)
                 {
                     GameObject target = Instantiate(targetEggBallPrefap, transform.position, Quaternion.Euler(0, 0, 0));
                     target.GetComponent<TargetEffect>().type = type;
@@ -172,7 +172,7 @@ public class Ball : MonoBehaviour
 
         foreach (Ball satelliteBall in satelliteBalls)
         {
-            if ((int)satelliteBall._type >= 6 && (int)satelliteBall._type <= 10)
+            if (satelliteBall._type >= BallSpriteDefine.BallSpriteType.b_6 && satelliteBall._type <= BallSpriteDefine.BallSpriteType.b_m)
             {
                 satelliteBall.ActiveSpecialEffect();
             }
@@ -285,7 +285,7 @@ public class Ball : MonoBehaviour
         {
             SoundManager.instance.PlaySound(SoundManager.AudioClipType.AC_SHOOT_DRAGON);
         }
-        if ((int)type >= 6 && (int)type <= 10)
+        if (type >= BallSpriteDefine.BallSpriteType.b_6 && type <= BallSpriteDefine.BallSpriteType.b_m)
         {
             ActiveSpecialEffect();
         }
@@ -324,7 +324,7 @@ public class Ball : MonoBehaviour
 
     public void ActiveSpecialEffect()
     {
-        if ((int)type >= 6 && (int)type <= 10)
+        if (type >= BallSpriteDefine.BallSpriteType.b_6 && type <= BallSpriteDefine.BallSpriteType.b_m)
         {
             SoundManager.instance.PlaySound(SoundManager.AudioClipType.AC_ICE_BREAK);
             GameObject effect = Instantiate(iceClearEffectPrefap, transform.position, Quaternion.Euler(0, 0, 0));
@@ -402,7 +402,7 @@ public class Ball : MonoBehaviour
                         ball.type != BallSpriteDefine.BallSpriteType.b_i &&
                         ball.type != BallSpriteDefine.BallSpriteType.b_g &&
                         ball.type != BallSpriteDefine.BallSpriteType.b_h &&
-                        ((int)ball.type < 12 || (int)ball.type > 16))
+                        (ball.type < BallSpriteDefine.BallSpriteType.b_bt || ball.type > BallSpriteDefine.BallSpriteType.b_bm))
                     {
                         if (ball.type == BallSpriteDefine.BallSpriteType.b_p || ball.type == BallSpriteDefine.BallSpriteType.b_n)
                         {
@@ -520,16 +520,16 @@ public class Ball : MonoBehaviour
     {
         GetComponent<SpriteRenderer>().sprite = BallSpriteDefine.ballSpriteDic[BallSpriteDefine.BallSpriteType.b_a];
         WaitForSeconds wfs = new WaitForSeconds(0.2f);
-        int i = 12;
-        while ((int)type >= 12 && (int)type <= 16)
+        int i = (int)BallSpriteDefine.BallSpriteType.b_bt;
+        while (type >= BallSpriteDefine.BallSpriteType.b_bt && type <= BallSpriteDefine.BallSpriteType.b_bm)
         {
-            if (i < 16)
+            if (i < (int)BallSpriteDefine.BallSpriteType.b_bm)
             {
                 i++;
             }
             else
             {
-                i = 12;
+                i = (int)BallSpriteDefine.BallSpriteType.b_bt;
             }
             render.sprite = BallSpriteDefine.ballSpriteDic[(BallSpriteDefine.BallSpriteType)i];
             yield return wfs;

@@ -108,7 +108,7 @@ public class BulletBall : MonoBehaviour
 		}
 
 		gameplay.clearAllMatchedTimer = 0.1f;
-		if ((int)_type >= 1 && (int)_type <= 5)
+		if (_type >= BallSpriteDefine.BallSpriteType.b_1 && _type <= BallSpriteDefine.BallSpriteType.b_5)
 		{
 			cell.CheckMatch();
 		}

@@ -25,7 +25,7 @@ public class TargetEffect : MonoBehaviour {
 			render = GetComponent<SpriteRenderer>();
 		}
 		render.sprite = BallSpriteDefine.ballSpriteDic[type];
-		if ((int)type >= 12 && (int)type <= 16)
+		if (type >= BallSpriteDefine.BallSpriteType.b_bt && type <= BallSpriteDefine.BallSpriteType.b_bm)
 		{
 			StartCoroutine(BirdAnimation());
 		}
@@ -115,7 +115,7 @@ public class TargetEffect : MonoBehaviour {
 	IEnumerator BirdAnimation() {
 		WaitForSeconds wfs = new WaitForSeconds(0.1f);
 		int t = (int) BallSpriteDefine.BallSpriteType.b_bt;
-		while((int)type >= 12 && (int)type <= 16)
+		while(type >= BallSpriteDefine.BallSpriteType.b_bt && type <= BallSpriteDefine.BallSpriteType.b_bm)
 			{
 				if (t < (int) BallSpriteDefine.BallSpriteType.b_bm)
 				{
