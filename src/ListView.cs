@@ -30,10 +30,10 @@ public class ListView : MonoBehaviour
 		for (int i = 0; i < numItem; i++)
 		{
 			Debug.Log("aaaa");
-			GameObject snd = Instantiate(item, new Vector3(0,
+			GameObject newItem = Instantiate(item, new Vector3(0,
 				- itemHeight / 2 - itemHeight *listItem.Count , 0), Quaternion.Euler(0,0,0));
-			snd.transform.SetParent(content.transform,false);
-			listItem.Add(snd);
+			newItem.transform.SetParent(content.transform,false);
+			listItem.Add(newItem);
 		}
 
 		// The top-centre pivot and anchors make the panel grow downward from its top edge as its
@@ -60,13 +60,13 @@ public class ListView : MonoBehaviour
 
 	public GameObject AddItem()
 	{
-		GameObject snd = Instantiate(item, new Vector3(0,
+		GameObject newItem = Instantiate(item, new Vector3(0,
 			- itemHeight / 2 - itemHeight * listItem.Count, 0), Quaternion.Euler(0,0,0));
-		snd.transform.SetParent(content.transform,false);
-		listItem.Add(snd);
+		newItem.transform.SetParent(content.transform,false);
+		listItem.Add(newItem);
 
 		content.GetComponent<RectTransform>().sizeDelta = new Vector2(itemWidth, itemHeight * listItem.Count);
-		return snd;
+		return newItem;
 	}
 
 	public void RemoveItem(GameObject _item)
@@ -76,8 +76,8 @@ public class ListView : MonoBehaviour
 		// moves too but is destroyed right after.
 		for (int i = pos; i < listItem.Count; i++)
 		{
-			var snd = listItem[i].GetComponent<RectTransform>();
-			snd.anchoredPosition = new Vector2(snd.anchoredPosition.x, snd.anchoredPosition.y + itemHeight);
+			var itemRect = listItem[i].GetComponent<RectTransform>();
+			itemRect.anchoredPosition = new Vector2(itemRect.anchoredPosition.x, itemRect.anchoredPosition.y + itemHeight);
 		}
 		Destroy(_item);
 		listItem.Remove(_item);
@@ -87,8 +87,8 @@ public class ListView : MonoBehaviour
 	{
 		for (int i = _pos; i < listItem.Count; i++)
 		{
-			var snd = listItem[i].GetComponent<RectTransform>();
-			snd.anchoredPosition = new Vector2(snd.anchoredPosition.x, snd.anchoredPosition.y + itemHeight);
+			var itemRect = listItem[i].GetComponent<RectTransform>();
+			itemRect.anchoredPosition = new Vector2(itemRect.anchoredPosition.x, itemRect.anchoredPosition.y + itemHeight);
 		}
 		Destroy(listItem[_pos]);
 		listItem.RemoveAt(_pos);

@@ -160,11 +160,11 @@ public class SUCrossPromotion : BaseSUUnit
 				Debug.Log (stringResult);
 				
 				int loadedPopupCount = 0;
-				CrossPromoJSON xd = JsonUtility.FromJson<CrossPromoJSON> (stringResult);
-				if (xd.smart_more_app.big_ad.isLoaded ()) {
+				CrossPromoJSON crossPromo = JsonUtility.FromJson<CrossPromoJSON> (stringResult);
+				if (crossPromo.smart_more_app.big_ad.isLoaded ()) {
 					loadedPopupCount ++;
 				}
-				foreach (var item in xd.smart_more_app.small_ad) {
+				foreach (var item in crossPromo.smart_more_app.small_ad) {
 					if (item.isLoaded ()) {
 						loadedPopupCount++;
 					}
@@ -172,12 +172,12 @@ public class SUCrossPromotion : BaseSUUnit
 
 				if (loadedPopupCount >= 3) {
 					loadedPopupCount = 0;
-					bigAd.LoadItem (xd.smart_more_app.big_ad);
+					bigAd.LoadItem (crossPromo.smart_more_app.big_ad);
 					foreach (var item in smallAd) {
-						if (loadedPopupCount >= xd.smart_more_app.small_ad.Length) {
+						if (loadedPopupCount >= crossPromo.smart_more_app.small_ad.Length) {
 							break;
 						}
-						item.LoadItem (xd.smart_more_app.small_ad [loadedPopupCount++]);
+						item.LoadItem (crossPromo.smart_more_app.small_ad [loadedPopupCount++]);
 					}
 					
 					if (moreGameButton != null) {
@@ -192,7 +192,7 @@ public class SUCrossPromotion : BaseSUUnit
 					adObj.SetActive (false);
 				}
 
-				config.SetMinLevelShowRate(xd.number_level_passed_to_rate.rate_condition);
+				config.SetMinLevelShowRate(crossPromo.number_level_passed_to_rate.rate_condition);
 				
 			}
 			else {
