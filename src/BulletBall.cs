@@ -4,10 +4,10 @@ using UnityEngine;
 /*
  * The ball that is shot. GameplayControl gives it its velocity and the height at which it meets a
  * side wall (a shot straight up meets none); there it turns back, and the next wall lies a board's
- * width further up. When it comes
- * as near a ball as the aim reckons (0.4), or passes the top row, it stops in the nearest empty
- * cell, which takes its type, and the bullet goes away. A power ball instead clears every ball on
- * its way up. Every shot ends in the drop check, through clearAllMatchedTimer.
+ * width further up. When it comes as near a ball as the aim reckons (0.4), or passes the top row,
+ * it stops in the nearest empty cell, which takes its type, and the bullet goes away. A power ball
+ * instead clears every ball on its way up. Every shot ends in the drop check, through
+ * clearAllMatchedTimer.
  */
 public class BulletBall : MonoBehaviour
 {
